@@ -1,0 +1,17 @@
+using Android.App;
+using Android.OS;
+
+namespace DorveRen.Droid
+{
+    [Activity(Label = "DorveRen", Theme = "@style/Theme.MaterialComponents.Light.DarkActionBar", MainLauncher = true)]
+    public class MainActivity : global::Xamarin.Forms.Platform.Android.FormsAppCompatActivity
+    {
+        protected override void OnCreate(Bundle savedInstanceState)
+        {
+            base.OnCreate(savedInstanceState);
+            Xamarin.Essentials.Platform.Init(this, savedInstanceState);
+            global::Xamarin.Forms.Forms.Init(this, savedInstanceState);
+            LoadApplication(new App());
+        }
+    }
+}
