@@ -27,7 +27,7 @@ namespace DorveRen
                     e.Cancel = true;
                     // The task is discarded, so a failed launch of a payment app is not reported
                     // here.
-                    _ = Browser.OpenAsync(e.Url, BrowserLaunchMode.SystemPreferred);
+                    _ = Browser.OpenAsync(e.Url, BrowserLaunchMode.External);
                 }
             };
         }

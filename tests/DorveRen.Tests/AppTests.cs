@@ -38,7 +38,7 @@ public class AppTests
 
     [Fact]
     public void PaymentLinksGoToTheBrowser() =>
-        Assert.Contains("browser (SystemPreferred): upi://pay?pa=shop@bank", Run("upi://pay?pa=shop@bank").Output);
+        Assert.Contains("browser (External): upi://pay?pa=shop@bank", Run("upi://pay?pa=shop@bank").Output);
 
     [Fact]
     public void BackAsksBeforeExiting()
